@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace CvDotNetCoreStub
+{
+	/// <summary>
+	/// This class represents a property-file object in linux OS with an additional features:
+	/// 1) it will auto refersh ever 30 second to look for updated version
+	/// 2) It support thread locking, so can be use more than one thread.
+	/// </summary>
+	public class CvProperties
+	{
+		private string separator;
+		
+		private Dictionary<string, string> list;
+		
+		/// <summary>
+		/// Current file used
+		/// </summary>
+		private string filename;
+
+		/// <summary>
+		/// Constructor loads an .Net property file with values of pattern "key,value" with key and 
+		/// value pair being seperated by seperator
+		/// </summary>
+		/// <param name="file"> the designated property file including the complete path 
+		/// @param separator the separator between key and value</param>
+		public CvProperties(string file, string separator = " ")
+		{
+			this.separator = separator;
+			// Loading a missing file creates it empty, so construction never fails on a missing
+			// file.
+			reload(file);
+		}
+
+		/// <summary>
+		/// Retrieves the value corresponding to specific key from the property file loaded. The default value is returned if there is no existing value.
+		/// 
+		/// Usage : 
+		/// CvProperties prop = new CvProperties("chamber.properties");
+		/// </summary>
+		/// <param name="field"> </param>
+		/// <param name="defValue"> </param>
+		/// <returns> current value, if none exists, returns the default value passed
+
+		///  </returns>
+		public string GetValue(string field, string defValue)
+		{
+			// A reload can replace the dictionary at most every 30 seconds; values set but not
+			// saved are lost when that happens.
+			reload();
+			// A stored null and a missing key both yield defValue.
+			return GetValue(field) != null ? GetValue(field) : defValue;
+		}
+
+		/// <summary>
+		/// Retrieves the value corresponding to specific key from the property file loaded
+		/// </summary>
+		/// <param name="field"> the key of the property </param>
+		/// <returns> the value corresponds the the key, null if no corresponding value exists
+		///  </returns>
+		public string GetValue(string field)
+		{
+			reload();
+			if (!list.ContainsKey(field))
+			{
+				return null;
+			}
+			return list[field];
+		}
+
+		/// <summary>
+		/// Sets the value for a specific key in the loaded property
+		/// </summary>
+		/// <param name="field"> the field </param>
+		/// <param name="value"> the value </param>
+		public void SetValue(string field, string value)
+		{
+			// Keys are compared without regard to case, so "Key" and "KEY" share one entry. A null
+			// value throws on ToString.
+			if (!list.ContainsKey(field))
+			{
+				list.Add(field, value.ToString());
+			}
+			else
+			{
+				list[field] = value.ToString();
+			}
+		}
+
+		/// <summary>
+		/// Save the any updated value back to the property file of use the default file
+		/// </summary>
+		/// <exception cref="Exception"> when the Property file cannot be loaded or updated
+		///  </exception>
+		public void Save()
+		{
+			Save(filename);
+		}
+
+		/// <summary>
+		/// Save the any updated value back to a designated property file
+		/// </summary>
+		/// <param name="filename"> the property file </param>
+		/// <exception cref="Exception"> when the specified property file cannot be loaded or updated
+		///  </exception>
+		public void Save(string filename)
+		{
+			this.filename = filename;
+
+			if (!File.Exists(filename))
+			{
+				// FileMode.Create below truncates or creates the file anyway.
+				File.Create(filename).Dispose();
+			}
+
+			StreamWriter sw = new StreamWriter(new FileStream(filename, FileMode.Create, FileAccess.Write));
+			// Keys are copied to an array before iterating. Entries whose value is empty or
+			// whitespace are not written, so they disappear after the reload below.
+			foreach (string key in list.Keys.ToArray<string>())
+			{
+				if (!string.IsNullOrWhiteSpace(list[key]))
+				{
+					sw.WriteLine(key + separator + list[key]);
+				}
+			}
+			sw.Close();
+			// Subject to the 30-second throttle, so the reload may be skipped and the in-memory
+			// values kept.
+			this.reload();
+		}
+
+		/// <summary>
+		/// If the file is reopened, this method make sure that avoid expensive load again
+		/// </summary>
+		public void reload()
+		{
+			// Double-checked throttle: the outer test avoids taking the lock, and the inner test
+			// keeps a second waiting thread from loading again. Only the timestamp update is
+			// guarded; GetValue and SetValue read and write without the lock.
+			if ((DateTime.Now - _lastRefreshTime).TotalMilliseconds >= _refreshTimeInterval)
+			{
+				lock(_lock)
+				{
+					if ((DateTime.Now - _lastRefreshTime).TotalMilliseconds >= _refreshTimeInterval)
+					{
+						reload(filename);
+						_lastRefreshTime = DateTime.Now;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Reloads (or loads) a designated property file. All existing properties will be lost (if any)
+		/// </summary>
+		/// <param name="filename"> the designated property file
+		///  </param>
+		/// <exception cref="Exception"> when the designated property file doesn't exits or couldn't be loaded
+		///  </exception>
+		public void reload(string filename)
+		{
+			this.filename = filename;
+
+			// A fresh case-insensitive dictionary drops every previous value before the file is
+			// read.
+			list = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
+
+			if (File.Exists(filename))
+			{
+				loadFromFile(filename);
+			}
+			else
+			{
+				File.Create(filename).Dispose();
+			}
+		}
+
+		private void loadFromFile(string file)
+		{
+			string line;
+
+			foreach (var a in File.ReadAllLines(file))
+			{
+				line = a;
+				// Check for comment lines or blank lines
+				if (!string.IsNullOrEmpty(line) && !line.StartsWith(";") && !line.StartsWith("#") && !line.StartsWith("'") && !line.StartsWith(header))
+				{
+					// We have a property, parse it
+					int sepLoc = line.IndexOf(separator);
+					// Lines without the separator are ignored.
+					if (sepLoc < 0)
+					{
+						continue;
+					}
+					// The key is the text before the first separator. The value starts one
+					// character after it, so a separator of several characters would leave its
+					// tail in the value.
+					string key = line.Substring(0, sepLoc).Trim();
+					// Check for an inline comment
+					int commentLoc = line.IndexOf(";", sepLoc + 1);
+					if (commentLoc < 0)
+					{
+						commentLoc = line.IndexOf("#", sepLoc + 1);
+					}
+					string val;
+					if (commentLoc < 0)
+					{
+						// No inline comment
+						val = line.Substring(sepLoc + 1).Trim();
+					}
+					else
+					{
+						// With inline comment
+						val = line.Substring(sepLoc + 1, commentLoc - sepLoc - 1).Trim();
+					}
+					// Allow for values to be surrounded by quotes and not have the quotes be part of the value
+					if ((val.StartsWith("\"") && val.EndsWith("\"")) || (val.StartsWith("'") && val.EndsWith("'")))
+					{
+						// A lone quote character both starts and ends the value, giving
+						// Substring(1, -1), which throws.
+						val = val.Substring(1, val.Length - 2);
+					}
+
+					// Add to the properties collection
+					try
+					{
+						// Duplicate keys throw here and are swallowed, so the first occurrence
+						// wins.
+						list.Add(key, val);
+					}
+					catch 
+					{ }
+				}
+			}
+		}
+		
+		private object _lock = new object();
+		
+		private DateTime _lastRefreshTime;
+		
+		/// <summary>
+		/// 30000 ms gives a refresh at most every 30 seconds.
+		/// </summary>
+		private const int _refreshTimeInterval = 30000; // in milliseconds
+
+		// another key / value comment separator other wise loading legacy property file will fail
+		private static string header = ".cv.filler";
+	}
+}

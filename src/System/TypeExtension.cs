@@ -1,0 +1,128 @@
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Security.AccessControl;
+using System.Threading;
+using CvDotNetCoreStub; 
+
+namespace System
+{
+    /// <summary>
+    /// Extension shim so callers of ToShortDateString compile; the "d" format yields the short date
+    /// pattern of the current culture.
+    /// </summary>
+    public static class DateTimeExtension
+    {
+        public static string ToShortDateString(this DateTime dateTime)
+        {
+            return dateTime.ToString("d");
+        }
+    }
+
+    public static class StringExtension
+    {
+        /// <summary>
+        /// The culture argument is accepted for call compatibility only; the current culture is
+        /// used for upper-casing.
+        /// </summary>
+        public static string ToUpper(this string str, CultureInfo culture)
+        {
+            return str.ToUpper();
+        }
+    }
+    
+    /// <summary>
+    /// Reflection shims that route Type queries through GetTypeInfo.
+    /// </summary>
+    public static class TypeExtension
+    {
+        public static bool IsEnum(this Type type)
+        {
+            return type.GetTypeInfo().IsEnum;
+        }
+
+        public static bool IsPrimitive(this Type type)
+        {
+            return type.GetTypeInfo().IsPrimitive;
+        }
+
+        public static Assembly GetAssembly(this Type type)
+        {
+            return type.GetTypeInfo().Assembly;
+        }
+    }
+}
+
+namespace System.Threading
+{
+    public static class EventWaitHandleExtension
+    {
+        /// <summary>
+        /// Null-tolerant Close: a null handle is ignored, otherwise the handle is disposed.
+        /// </summary>
+        public static void Close(this EventWaitHandle handle)
+        {
+            if (handle != null)
+            {
+                handle.Dispose();
+            }
+        }
+    }
+
+    public static class ThreadExtension
+    {
+        /// <summary>
+        /// Accepts the call and does nothing; the thread's culture is left unchanged.
+        /// </summary>
+        public static void SetCurrentCulture(this Thread thread, CultureInfo info)
+        {
+        }
+
+        /// <summary>
+        /// Always throws, so callers must not depend on reading a thread's culture through this
+        /// shim.
+        /// </summary>
+        public static CultureInfo GetCurrentCulture(this Thread thread)
+        {
+            throw new NotImplementedException("SelectNodes");
+        }
+    }
+}
+
+namespace System.IO
+{
+    public static class StreamReaderExtension
+    {
+        /// <summary>
+        /// Close shims for readers and writers dispose the object and ignore null.
+        /// </summary>
+        public static void Close(this StreamReader sw)
+        {
+            if (sw != null)
+            {
+                sw.Dispose();
+            }
+        }
+    }
+    public static class StreamWriterExtension
+    {
+        public static void Close(this StreamWriter sw)
+        {
+            if (sw != null)
+            {
+                sw.Dispose();
+            }
+        }
+    }
+
+    public static class TextWriterExtension
+    {
+        public static void Close(this TextWriter sw)
+        {
+            if (sw != null)
+            {
+                sw.Dispose();
+            }
+        }
+    }
+}
