@@ -5,11 +5,11 @@ namespace CVDotNetStandardStub
 	public class CvDiagnostics
 	{
 		/// <summary>
-		/// Accepts the message and discards it.
+		/// Hands the message on to the trace listeners as an error.
 		/// </summary>
 		public static void TraceError(String msg)
 		{
-
+			System.Diagnostics.Trace.TraceError(msg);
 		}
 	}
 }

@@ -5,11 +5,11 @@ namespace CVDotNetStandardStub
 	public static class CvEncoding
 	{
 		/// <summary>
-		/// Always throws when called.
+		/// Decodes the bytes as UTF-8, the framework's default encoding.
 		/// </summary>
 		public static string GetString(byte[] bytes)
 		{
-			throw new NotImplementedException();
+			return System.Text.Encoding.UTF8.GetString(bytes);
 		}
 	}
 }

@@ -8,14 +8,13 @@ namespace CVDotNetStandardStub
 	{
 		public static StreamReader Create(string path, Encoding encoding)
 		{
-		    // Opens an existing file; the default FileAccess is read/write, so a read-only file
-		    // fails to open.
-		    return new StreamReader(File.Open(path, FileMode.Open), encoding);
+		    // Opens an existing file for reading, shared with other readers.
+		    return new StreamReader(File.OpenRead(path), encoding);
 		}
 
 		public static StreamReader Create(string path)
 		{
-			return new StreamReader(File.Open(path, FileMode.Open));
+			return new StreamReader(File.OpenRead(path));
 		}
 	}
 }

@@ -195,32 +195,29 @@ namespace CvDotNetCoreStub
 					{
 						continue;
 					}
-					// The key is the text before the first separator. The value starts one
-					// character after it, so a separator of several characters would leave its
-					// tail in the value.
+					// The key is the text before the first separator; the value follows it.
 					string key = line.Substring(0, sepLoc).Trim();
 					// Check for an inline comment
-					int commentLoc = line.IndexOf(";", sepLoc + 1);
+					int commentLoc = line.IndexOf(";", sepLoc + separator.Length);
 					if (commentLoc < 0)
 					{
-						commentLoc = line.IndexOf("#", sepLoc + 1);
+						commentLoc = line.IndexOf("#", sepLoc + separator.Length);
 					}
 					string val;
 					if (commentLoc < 0)
 					{
 						// No inline comment
-						val = line.Substring(sepLoc + 1).Trim();
+						val = line.Substring(sepLoc + separator.Length).Trim();
 					}
 					else
 					{
 						// With inline comment
-						val = line.Substring(sepLoc + 1, commentLoc - sepLoc - 1).Trim();
+						val = line.Substring(sepLoc + separator.Length, commentLoc - sepLoc - separator.Length).Trim();
 					}
 					// Allow for values to be surrounded by quotes and not have the quotes be part of the value
-					if ((val.StartsWith("\"") && val.EndsWith("\"")) || (val.StartsWith("'") && val.EndsWith("'")))
+					// A lone quote character is kept as the value.
+					if (val.Length >= 2 && ((val.StartsWith("\"") && val.EndsWith("\"")) || (val.StartsWith("'") && val.EndsWith("'"))))
 					{
-						// A lone quote character both starts and ends the value, giving
-						// Substring(1, -1), which throws.
 						val = val.Substring(1, val.Length - 2);
 					}
 

@@ -122,7 +122,8 @@ namespace CvDotNetCoreStub
 
 		public override string[] GetMultiValue(string name)
 		{
-			throw new NotImplementedException();
+			// A multi-string value is a line "name v1 v2 v3"; null where the name is absent.
+			return cvProp.GetValue(name)?.Split(' ');
 		}
 	}
 

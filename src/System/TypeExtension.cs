@@ -22,12 +22,11 @@ namespace System
     public static class StringExtension
     {
         /// <summary>
-        /// The culture argument is accepted for call compatibility only; the current culture is
-        /// used for upper-casing.
+        /// Upper-cases with the given culture.
         /// </summary>
         public static string ToUpper(this string str, CultureInfo culture)
         {
-            return str.ToUpper();
+            return culture.TextInfo.ToUpper(str);
         }
     }
     
@@ -72,19 +71,19 @@ namespace System.Threading
     public static class ThreadExtension
     {
         /// <summary>
-        /// Accepts the call and does nothing; the thread's culture is left unchanged.
+        /// Sets the thread's current culture.
         /// </summary>
         public static void SetCurrentCulture(this Thread thread, CultureInfo info)
         {
+            thread.CurrentCulture = info;
         }
 
         /// <summary>
-        /// Always throws, so callers must not depend on reading a thread's culture through this
-        /// shim.
+        /// Returns the thread's current culture.
         /// </summary>
         public static CultureInfo GetCurrentCulture(this Thread thread)
         {
-            throw new NotImplementedException("SelectNodes");
+            return thread.CurrentCulture;
         }
     }
 }
