@@ -31,8 +31,9 @@ namespace CvDotNetCoreStub
 		{
 			this.separator = separator;
 			// Loading a missing file creates it empty, so construction never fails on a missing
-			// file.
+			// file. The load counts as the first refresh.
 			reload(file);
+			_lastRefreshTime = DateTime.Now;
 		}
 
 		/// <summary>
@@ -64,11 +65,14 @@ namespace CvDotNetCoreStub
 		public string GetValue(string field)
 		{
 			reload();
-			if (!list.ContainsKey(field))
+			lock(_lock)
 			{
-				return null;
+				if (!list.ContainsKey(field))
+				{
+					return null;
+				}
+				return list[field];
 			}
-			return list[field];
 		}
 
 		/// <summary>
@@ -80,13 +84,16 @@ namespace CvDotNetCoreStub
 		{
 			// Keys are compared without regard to case, so "Key" and "KEY" share one entry. A null
 			// value throws on ToString.
-			if (!list.ContainsKey(field))
+			lock(_lock)
 			{
-				list.Add(field, value.ToString());
-			}
-			else
-			{
-				list[field] = value.ToString();
+				if (!list.ContainsKey(field))
+				{
+					list.Add(field, value.ToString());
+				}
+				else
+				{
+					list[field] = value.ToString();
+				}
 			}
 		}
 
@@ -119,14 +126,23 @@ namespace CvDotNetCoreStub
 			StreamWriter sw = new StreamWriter(new FileStream(filename, FileMode.Create, FileAccess.Write));
 			// Keys are copied to an array before iterating. Entries whose value is empty or
 			// whitespace are not written, so they disappear after the reload below.
-			foreach (string key in list.Keys.ToArray<string>())
+			try
 			{
-				if (!string.IsNullOrWhiteSpace(list[key]))
+				lock(_lock)
 				{
-					sw.WriteLine(key + separator + list[key]);
+					foreach (string key in list.Keys.ToArray<string>())
+					{
+						if (!string.IsNullOrWhiteSpace(list[key]))
+						{
+							sw.WriteLine(key + separator + list[key]);
+						}
+					}
 				}
 			}
-			sw.Close();
+			finally
+			{
+				sw.Close();
+			}
 			// Subject to the 30-second throttle, so the reload may be skipped and the in-memory
 			// values kept.
 			this.reload();
@@ -138,8 +154,8 @@ namespace CvDotNetCoreStub
 		public void reload()
 		{
 			// Double-checked throttle: the outer test avoids taking the lock, and the inner test
-			// keeps a second waiting thread from loading again. Only the timestamp update is
-			// guarded; GetValue and SetValue read and write without the lock.
+			// keeps a second waiting thread from loading again. GetValue, SetValue, Save and the
+			// load itself take the same lock.
 			if ((DateTime.Now - _lastRefreshTime).TotalMilliseconds >= _refreshTimeInterval)
 			{
 				lock(_lock)
@@ -162,19 +178,22 @@ namespace CvDotNetCoreStub
 		///  </exception>
 		public void reload(string filename)
 		{
-			this.filename = filename;
-
-			// A fresh case-insensitive dictionary drops every previous value before the file is
-			// read.
-			list = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
-
-			if (File.Exists(filename))
+			lock(_lock)
 			{
-				loadFromFile(filename);
-			}
-			else
-			{
-				File.Create(filename).Dispose();
+				this.filename = filename;
+
+				// A fresh case-insensitive dictionary drops every previous value before the file is
+				// read.
+				list = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
+
+				if (File.Exists(filename))
+				{
+					loadFromFile(filename);
+				}
+				else
+				{
+					File.Create(filename).Dispose();
+				}
 			}
 		}
 

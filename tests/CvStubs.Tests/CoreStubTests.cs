@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using CvDotNetCoreStub;
 using CvDotNetCoreStub.CvStubs.Pelvevel;
 using Xunit;
@@ -22,6 +23,14 @@ namespace CvStubs.Tests
 		public void OSIsLinux()
 		{
 			Assert.Equal(CvOSPlatform.OSType.Linux, CvOSPlatform.OS);
+		}
+
+		private static void SetKeys(CvProperties properties, int start)
+		{
+			for (int i = start; i < 100000; i += 2)
+			{
+				properties.SetValue("key" + i, "value" + i);
+			}
 		}
 
 		[Fact]
@@ -51,6 +60,15 @@ namespace CvStubs.Tests
 			properties.Save();
 			Assert.Equal("8080", new CvProperties(file).GetValue("port"));
 			Assert.Equal("two words", new CvProperties(file).GetValue("title"));
+
+			Thread other = new Thread(() => SetKeys(properties, 1));
+			other.Start();
+			SetKeys(properties, 0);
+			other.Join();
+			for (int i = 0; i < 100000; i++)
+			{
+				Assert.Equal("value" + i, properties.GetValue("key" + i));
+			}
 		}
 
 		[Fact]
@@ -59,6 +77,7 @@ namespace CvStubs.Tests
 			string file = Path.Combine(NewFolder(), "app.properties");
 			CvProperties properties = new CvProperties(file, "==");
 			properties.SetValue("a", "b");
+			Assert.Equal("b", properties.GetValue("a"));
 			properties.Save();
 			Assert.Equal("a==b", File.ReadAllText(file).Trim());
 			Assert.Equal("b", new CvProperties(file, "==").GetValue("a"));
