@@ -14,7 +14,7 @@ namespace CvDotNetCoreStub
 	{
 		private string separator;
 		
-		private Dictionary<string, string> list;
+		private Dictionary<string, string> properties;
 		
 		/// <summary>
 		/// Current file used
@@ -25,8 +25,8 @@ namespace CvDotNetCoreStub
 		/// Constructor loads an .Net property file with values of pattern "key,value" with key and 
 		/// value pair being seperated by seperator
 		/// </summary>
-		/// <param name="file"> the designated property file including the complete path 
-		/// @param separator the separator between key and value</param>
+		/// <param name="file"> the designated property file including the complete path </param>
+		/// <param name="separator"> the separator between key and value</param>
 		public CvProperties(string file, string separator = " ")
 		{
 			this.separator = separator;
@@ -45,7 +45,6 @@ namespace CvDotNetCoreStub
 		/// <param name="field"> </param>
 		/// <param name="defValue"> </param>
 		/// <returns> current value, if none exists, returns the default value passed
-
 		///  </returns>
 		public string GetValue(string field, string defValue)
 		{
@@ -67,11 +66,11 @@ namespace CvDotNetCoreStub
 			reload();
 			lock(_lock)
 			{
-				if (!list.ContainsKey(field))
+				if (!properties.ContainsKey(field))
 				{
 					return null;
 				}
-				return list[field];
+				return properties[field];
 			}
 		}
 
@@ -86,13 +85,13 @@ namespace CvDotNetCoreStub
 			// value throws on ToString.
 			lock(_lock)
 			{
-				if (!list.ContainsKey(field))
+				if (!properties.ContainsKey(field))
 				{
-					list.Add(field, value.ToString());
+					properties.Add(field, value.ToString());
 				}
 				else
 				{
-					list[field] = value.ToString();
+					properties[field] = value.ToString();
 				}
 			}
 		}
@@ -130,11 +129,11 @@ namespace CvDotNetCoreStub
 			{
 				lock(_lock)
 				{
-					foreach (string key in list.Keys.ToArray<string>())
+					foreach (string key in properties.Keys.ToArray())
 					{
-						if (!string.IsNullOrWhiteSpace(list[key]))
+						if (!string.IsNullOrWhiteSpace(properties[key]))
 						{
-							sw.WriteLine(key + separator + list[key]);
+							sw.WriteLine(key + separator + properties[key]);
 						}
 					}
 				}
@@ -184,7 +183,7 @@ namespace CvDotNetCoreStub
 
 				// A fresh case-insensitive dictionary drops every previous value before the file is
 				// read.
-				list = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
+				properties = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
 
 				if (File.Exists(filename))
 				{
@@ -199,11 +198,8 @@ namespace CvDotNetCoreStub
 
 		private void loadFromFile(string file)
 		{
-			string line;
-
-			foreach (var a in File.ReadAllLines(file))
+			foreach (string line in File.ReadAllLines(file))
 			{
-				line = a;
 				// Check for comment lines or blank lines
 				if (!string.IsNullOrEmpty(line) && !line.StartsWith(";") && !line.StartsWith("#") && !line.StartsWith("'") && !line.StartsWith(header))
 				{
@@ -245,7 +241,7 @@ namespace CvDotNetCoreStub
 					{
 						// Duplicate keys throw here and are swallowed, so the first occurrence
 						// wins.
-						list.Add(key, val);
+						properties.Add(key, val);
 					}
 					catch 
 					{ }
