@@ -1,5 +1,3 @@
-using System;
-
 namespace CVDotNetStandardStub
 {
 	public static class CvEncoding

@@ -77,7 +77,7 @@ namespace CvDotNetCoreStub
 			if (path.StartsWith(WIN_PREFIX))
 			{
 				// Example: "SOFTWARE\\PelveVel Systems\\Base" becomes "\\Base", then "/Base", then
-				// "/etc/PelveVel
+				// "/etc/PelveVelRegistry//Base"; Combine then adds ".properties" as a path segment.
 				path = path.Remove(0, WIN_PREFIX.Length);
 			}
 
@@ -87,12 +87,9 @@ namespace CvDotNetCoreStub
 				path = path.Replace('\\', '/');
 			}
 
-			
-
 			// Stitch the necessary paths in order to make the full Unix path
 			if (!path.Contains(PREFIX))
 			{
-				// Registry//Base"; Combine then adds ".properties" as a path segment.
 				path = DEFAULTLOCATION + PREFIX + path;
 			}
 			// The properties file lives inside the key's directory and is named ".properties".

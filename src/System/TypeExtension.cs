@@ -1,9 +1,5 @@
 using System.Globalization;
-using System.IO;
 using System.Reflection;
-using System.Security.AccessControl;
-using System.Threading;
-using CvDotNetCoreStub; 
 
 namespace System
 {
@@ -95,11 +91,11 @@ namespace System.IO
         /// <summary>
         /// Close shims for readers and writers dispose the object and ignore null.
         /// </summary>
-        public static void Close(this StreamReader sw)
+        public static void Close(this StreamReader sr)
         {
-            if (sw != null)
+            if (sr != null)
             {
-                sw.Dispose();
+                sr.Dispose();
             }
         }
     }

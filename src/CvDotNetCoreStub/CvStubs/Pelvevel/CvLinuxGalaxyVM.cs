@@ -1,4 +1,3 @@
-using CvDotNetCoreStub;
 using System.IO;
 
 namespace CvDotNetCoreStub.CvStubs.Pelvevel

@@ -17,7 +17,7 @@ namespace CvDotNetCoreStub.CvStubs.Pelvevel
 			{
 				instance = line;
 				break;
-			};
+			}
 		}
 
 		public override string getFocus()
