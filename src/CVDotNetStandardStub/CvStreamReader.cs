@@ -4,12 +4,11 @@ using System.Text;
 namespace CVDotNetStandardStub
 {
 	public class CvStreamReader
-
 	{
 		public static StreamReader Create(string path, Encoding encoding)
 		{
-		    // Opens an existing file for reading, shared with other readers.
-		    return new StreamReader(File.OpenRead(path), encoding);
+			// Opens an existing file for reading, shared with other readers.
+			return new StreamReader(File.OpenRead(path), encoding);
 		}
 
 		public static StreamReader Create(string path)
